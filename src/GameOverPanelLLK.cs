@@ -45,7 +45,7 @@ public class GameOverPanelLLK : MonoBehaviour
         gameObject.SetActive(false);
 
         CommonDefineLLK.mapCount = UnityEngine.Random.Range(5, 10);
-        CommonDefineLLK.levelCount = UnityEngine.Random.Range(1, CommonDefineLLK.GetLevelText(CommonDefineLLK.mapCount));
+        CommonDefineLLK.levelCount = UnityEngine.Random.Range(1, CommonDefineLLK.GetLevelText(CommonDefineLLK.mapCount) + 1);
 
         GameManagerLLK.gameManagerInstace.gamePanel.gameObject.SetActive(true);
         GameManagerLLK.gameManagerInstace.DoGameStart();

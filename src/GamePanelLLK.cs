@@ -156,6 +156,144 @@ public class GamePanelLLK : MonoBehaviour
         currentPointIndex = int.MinValue;
     }
 
+    //按下格子：点到圆点则清除该颜色之前的连线并从这里开始，点到连线则从这里继续
+    public void GeZiTouchDown(Transform geZi)
+    {
+        SignPointTweenKill();
+        int geZiIndex = int.Parse(geZi.name);
+        List<int> path = CommonDefineLLK.FindPlayerPath(playerPathList, geZiIndex);
+        bool isDian = CommonDefineLLK.GetTransform(geZi, CommonDefineLLK.DianLyaer) != null;
+        if (!isDian && path == null)
+        {
+            return;
+        }
+        currentPointIndex = geZiIndex;
+        int startIndex = isDian ? geZiIndex : path[0];
+        foreach (int i in YuanDianCaoZuoListGet())
+        {
+            if (int.Parse(yuanDianList[i].transform.parent.name) == startIndex)
+            {
+                yuanDianIndex = i;
+            }
+        }
+        if (isDian)
+        {
+            if (path == null)
+            {
+                path = CommonDefineLLK.FindPlayerPath(playerPathList, int.Parse(yuanDianList[YuanDianTouchedCount()].transform.parent.name));
+            }
+            if (path != null)
+            {
+                CutPlayerPath(path, 0);
+                playerPathList.Remove(path);
+            }
+            playerPathList.Add(new List<int>() { geZiIndex });
+        }
+        else
+        {
+            CutPlayerPath(path, path.IndexOf(geZiIndex) + 1);
+        }
+        touchTr = geZi;
+        isTouching = true;
+        RefreshGeZi();
+    }
+
+    //滑入格子：只走上下左右相邻的格子
+    public void GeZiTouchEnter(Transform geZi)
+    {
+        if (isTouching == false)
+        {
+            return;
+        }
+        int geZiIndex = int.Parse(geZi.name);
+        Vector2 from = CommonDefineLLK.GetZuoBiao(currentPointIndex);
+        Vector2 to = CommonDefineLLK.GetZuoBiao(geZiIndex);
+        if (Mathf.Abs(from.x - to.x) + Mathf.Abs(from.y - to.y) != 1)
+        {
+            return;
+        }
+        List<int> path = CommonDefineLLK.FindPlayerPath(playerPathList, currentPointIndex);
+        Transform dian = CommonDefineLLK.GetTransform(geZi, CommonDefineLLK.DianLyaer);
+        if (path.Count > 1 && path[path.Count - 2] == geZiIndex)
+        {
+            //退回上一个格子
+            CutPlayerPath(path, path.Count - 1);
+        }
+        else if (IsPathComplete(path) || path.Contains(geZiIndex))
+        {
+            return;
+        }
+        else if (dian != null)
+        {
+            //只能连到同色的另一个圆点
+            if (dian != yuanDianList[YuanDianTouchedCount()].transform)
+            {
+                return;
+            }
+            path.Add(geZiIndex);
+            ChangeYuanDianSprite(geZiIndex, 1);
+        }
+        else
+        {
+            //剪断其他颜色经过这里的连线
+            int otherPathIndex = CommonDefineLLK.FindPlayerPathIndex(geZiIndex);
+            if (otherPathIndex != int.MinValue)
+            {
+                CutPlayerPath(playerPathList[otherPathIndex], playerPathList[otherPathIndex].IndexOf(geZiIndex));
+            }
+            path.Add(geZiIndex);
+        }
+        currentPointIndex = geZiIndex;
+        touchTr = geZi;
+        RefreshGeZi();
+    }
+
+    //松开：未连完的末端闪烁，再检测是否过关
+    public void GeZiTouchUp()
+    {
+        if (isTouching == false)
+        {
+            return;
+        }
+        StopTouch();
+        SignPointTweenCreat();
+        GamePassCheck();
+    }
+
+    //连线是否已连到同色的另一个圆点
+    private bool IsPathComplete(List<int> path)
+    {
+        return path.Count > 1 && CommonDefineLLK.GetTransform(geZiList[path[path.Count - 1]], CommonDefineLLK.DianLyaer) != null;
+    }
+
+    //剪断连线，只保留前count个格子；断开的圆点换回动物图标
+    private void CutPlayerPath(List<int> path, int count)
+    {
+        if (count < path.Count && IsPathComplete(path))
+        {
+            ChangeYuanDianSprite(path[0], 0);
+        }
+        path.RemoveRange(count, path.Count - count);
+    }
+
+    //刷新连线、格子颜色和光标
+    private void RefreshGeZi()
+    {
+        RefreshLine();
+        foreach (Transform geZi in geZiList)
+        {
+            geZi.GetComponent<Image>().color = preareaImage.GetComponent<Image>().color;
+        }
+        foreach (List<int> path in playerPathList)
+        {
+            for (int j = 0; j < path.Count - 1; j++)
+            {
+                GeziColorChange(path[j], path[j + 1]);
+            }
+        }
+        PlayerShowOn(touchTr);
+    }
+
     //玩家是否点击到了另一个圆点
     public int YuanDianTouchedCount()
     {
@@ -243,6 +381,8 @@ public class GamePanelLLK : MonoBehaviour
     {
         if (lineImageList.Count > 0)
         {
+            //闪烁的末端连线即将被删除，先停止闪烁
+            SignPointTweenKill();
             foreach (Image img in lineImageList)
             {
                 DestroyImmediate(img.gameObject);
@@ -255,8 +395,9 @@ public class GamePanelLLK : MonoBehaviour
         //计算规定 的格子数
         int level = CommonDefineLLK.mapCount;
         // Each hint replays one more path than the last: the first click shows path 0, the second
-        // paths 0 and 1, in the ascending-length order left by ReadGameItemList.
-        for (int i = 0; i <= tipsButtonClickCount; i++)
+        // paths 0 and 1, in the ascending-length order left by ReadGameItemList; once every path is
+        // shown, later presses replay them all.
+        for (int i = 0; i <= tipsButtonClickCount && i < gameItemList.Count; i++)
         {
             List<int> playerPath = new List<int>();
             //将坐标转换为当前data的格子index
@@ -425,9 +566,8 @@ public class GamePanelLLK : MonoBehaviour
     {
         for (int i = 0; i < pointTweenGeziIndexList.Count; i++)
         {
-            // Scale is reset on yuanDianList[i] rather than on the dot of the cell stored at
-            // pointTweenGeziIndexList[i].
-            yuanDianList[i].transform.localScale = Vector3.one;
+            // Resets the end line that SignPointTweenCreat scaled, child 0 of the stored cell.
+            geZiList[pointTweenGeziIndexList[i]].GetChild(0).localScale = Vector3.one;
             pointFlashTweenList[i].Kill(false);
         }
         pointFlashTweenList.Clear();

@@ -104,10 +104,10 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
         GameManagerLLK.gameManagerInstace.soundController.PlayButtonAudio();
         GameManagerLLK.gameManagerInstace.gameOverPanel.randomGroup.SetActive(true);
         GameManagerLLK.gameManagerInstace.gameOverPanel.chooseGroup.SetActive(false);
-        // Range with int arguments excludes the max, so maps are 5 to 9 and levelCount stays below
-        // GetLevelText's result.
+        // Range with int arguments excludes the max, so maps are 5 to 9 and levels 1 to the map's
+        // last level.
         CommonDefineLLK.mapCount = UnityEngine.Random.Range(5, 10);
-        CommonDefineLLK.levelCount = UnityEngine.Random.Range(1, CommonDefineLLK.GetLevelText(CommonDefineLLK.mapCount));
+        CommonDefineLLK.levelCount = UnityEngine.Random.Range(1, CommonDefineLLK.GetLevelText(CommonDefineLLK.mapCount) + 1);
         CommonDefineLLK.isCorGoing = true;
         GameManagerLLK.gameManagerInstace.gamePanel.gameObject.SetActive(true);
         GameManagerLLK.gameManagerInstace.DoGameStart();

@@ -52,6 +52,6 @@ public class SettingPanelLLK : MonoBehaviour
 
     public void OnBgMusicButtonClick()
     {
-        
+        OnAudioButtonClick();
     }
 }

@@ -172,8 +172,7 @@ public class StartPanelLLK : MonoBehaviour
     }
 
     /// <summary>
-    /// Board cells, dots, lines and area lines are removed only when lines exist; cells and the
-    /// list are cleared in any case.
+    /// Removes the demo board: lines, dots, cells and area lines, whether or not lines exist yet.
     /// </summary>
     public void DesroySMoFang()
     {
@@ -186,23 +185,23 @@ public class StartPanelLLK : MonoBehaviour
                 DestroyImmediate(lineIMG.gameObject);
             }
             sLineImageList.Clear();
-            for (int i = 0; i < sGeZiList.Count; i++)
-            {
-                sGeZiList[i].GetComponent<Image>().color = new Color(0, 0, 0, 0.3f);
-            }
-            sPlayerPathList.Clear();
-            foreach (var dian in sDianList)
-            {
-                Destroy(dian.gameObject);
-            }
-            sDianList.Clear();
-            foreach (var geZi in sGeZiList)
-            {
-                Destroy(geZi.gameObject);
-            }
-            startPanelAreaLineHorizontal.SHideAreaLine();
-            startPanelAreaLineVertical.SHideAreaLine();
         }
+        for (int i = 0; i < sGeZiList.Count; i++)
+        {
+            sGeZiList[i].GetComponent<Image>().color = new Color(0, 0, 0, 0.3f);
+        }
+        sPlayerPathList.Clear();
+        foreach (var dian in sDianList)
+        {
+            Destroy(dian.gameObject);
+        }
+        sDianList.Clear();
+        foreach (var geZi in sGeZiList)
+        {
+            Destroy(geZi.gameObject);
+        }
+        startPanelAreaLineHorizontal.SHideAreaLine();
+        startPanelAreaLineVertical.SHideAreaLine();
         sGeZiList.Clear();
         sMoFangImgrectTra.gameObject.SetActive(false);
         sPlayerTra.gameObject.SetActive(false);

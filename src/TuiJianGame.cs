@@ -96,6 +96,7 @@ public class TuiJianGame : MonoBehaviour
     public void OnCloseTuiJianClick()
     {
         MainGameManager.gameManagerInsta.PlayButtonAudio();
+        isCloseTuiJian = true;
         gameObject.SetActive(false);
     }
 }
