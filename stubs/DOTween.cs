@@ -35,7 +35,6 @@ namespace DG.Tweening
 
         public void Kill(bool complete = false)
         {
-            if (complete && !killed) apply(1);
             killed = true;
         }
 

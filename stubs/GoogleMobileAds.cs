@@ -30,7 +30,6 @@ namespace GoogleMobileAds.Api
     public class Reward : EventArgs
     {
         public string Type;
-        public double Amount;
     }
 
     public enum AdPosition { Bottom }

@@ -41,8 +41,6 @@ namespace UnityEngine
             go.dontDestroy = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
-
         // Copies the object, its components (field values, references inside the copy remapped) and
         // its children; Awake/OnEnable run on the copy once it is whole, when it is active.
         public static T Instantiate<T>(T original, Transform parent) where T : Object
