@@ -280,9 +280,10 @@ public class GamePanelLLK : MonoBehaviour
     private void RefreshGeZi()
     {
         RefreshLine();
+        Color geZiColor = preareaImage.GetComponent<Image>().color;
         foreach (Transform geZi in geZiList)
         {
-            geZi.GetComponent<Image>().color = preareaImage.GetComponent<Image>().color;
+            geZi.GetComponent<Image>().color = geZiColor;
         }
         foreach (List<int> path in playerPathList)
         {

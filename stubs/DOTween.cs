@@ -103,25 +103,24 @@ namespace DG.Tweening
     {
         public static Tween To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            float from = 0;
-            return DOTweenComponent.Add(new Tween { duration = duration, begin = () => from = getter(), apply = t => setter(from + (endValue - from) * t) });
+            return To(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t);
         }
 
         public static Tween To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
         {
-            Color f = default;
-            return DOTweenComponent.Add(new Tween
-            {
-                duration = duration,
-                begin = () => f = getter(),
-                apply = t => setter(new Color(f.r + (endValue.r - f.r) * t, f.g + (endValue.g - f.g) * t, f.b + (endValue.b - f.b) * t, f.a + (endValue.a - f.a) * t))
-            });
+            return To(getter, setter, endValue, duration, (a, b, t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t));
         }
 
         internal static Tween To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
-            Vector3 from = default;
-            return DOTweenComponent.Add(new Tween { duration = duration, begin = () => from = getter(), apply = t => setter(from + (endValue - from) * t) });
+            return To(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t);
+        }
+
+        // The start value is read when the tween starts; lerp moves it towards endValue.
+        static Tween To<T>(DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp)
+        {
+            T from = default;
+            return DOTweenComponent.Add(new Tween { duration = duration, begin = () => from = getter(), apply = t => setter(lerp(from, endValue, t)) });
         }
     }
 
