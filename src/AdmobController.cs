@@ -33,7 +33,7 @@ public class AdmobController
         // Full-width adaptive banner sized for the orientation current at load time, anchored to
         // the bottom.
         AdSize adSize = AdSize.GetCurrentOrientationAnchoredAdaptiveBannerAdSizeWithWidth(AdSize.FullWidth);
-        BannerView bannerView = new BannerView(adUnitIds[enAdType.Banner], adSize, AdPosition.Bottom);
+        bannerView = new BannerView(adUnitIds[enAdType.Banner], adSize, AdPosition.Bottom);
         bannerView.LoadAd(new AdRequest.Builder().Build());
     }
 
@@ -92,8 +92,7 @@ public class AdmobController
 
     public bool ShowInterstitialAd()
     {
-        // Needs InitAd(Interstitial) to have run. A miss returns false without reloading, because
-        // a reload only starts when an ad closes.
+        // Needs InitAd(Interstitial) to have run. A miss starts a new load and returns false.
         if (interstitialAd.IsLoaded())
         {
             interstitialAd.Show();
@@ -101,6 +100,7 @@ public class AdmobController
         else
         {
             Debug.Log("没有可显示的广告");
+            LoadinterstitialAd();
             return false;
         }
         return true;

@@ -98,8 +98,13 @@ public class GamePanelLLK : MonoBehaviour
         //清空题目
         gameItemList.Clear();
         // Resetting the hint counter makes the next hint replay only the shortest solution path
-        // again.
+        // again; a hint still drawing on the old board is stopped.
         tipsButtonClickCount = 0;
+        if (tipsAnimationCor != null)
+        {
+            StopCoroutine(tipsAnimationCor);
+            tipsAnimationCor = null;
+        }
     }
 
     //游戏胜利检测

@@ -41,7 +41,7 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
     {
         //按钮的数量
         screenWidth = 1920 * Screen.width / Screen.height;
-        contentLength = GameManagerLLK.gameManagerInstace.mapSlectList.Count * screenWidth;
+        contentLength = (GameManagerLLK.gameManagerInstace.mapSlectList.Count + 1) * screenWidth;
         // One page per map plus one extra page, and upper normalized position 1 is that last page.
         totalItemNum = GameManagerLLK.gameManagerInstace.mapSlectList.Count + 1;
         //按钮的布局类型
@@ -59,8 +59,8 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
         // lowerLimit is assigned but never read in the code shown.
         lowerLimit = screenWidth / contentLength;
         currentIndex = 1;
-        //单页滑动值为一页的长度除以contentlength
-        oneItemProportion = screenWidth / contentLength;
+        //单页滑动值为一页的长度除以可滑动的长度（content长度减去一页）
+        oneItemProportion = screenWidth / (contentLength - screenWidth);
         panelScrollRect.horizontalNormalizedPosition = 0;
         //修改圆点的显示
         if (pageText != null)
@@ -139,13 +139,13 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
     //按下的瞬间
     public void OnBeginDrag(PointerEventData eventData)
     {
+        beginMousePosition = Input.mousePosition;
         // Drags are ignored while a page-turn animation runs, so the coroutine's end position
-        // isn't disturbed.
+        // isn't disturbed; the start is still kept for a drag that ends after it.
         if (ContentHorizontalMoveCor != null)
         {
             return;
         }
-        beginMousePosition = Input.mousePosition;
         contentPosX = panelScrollRect.content.localPosition.x;
         canChangeDirection = true;
     }
@@ -200,7 +200,7 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
     //松开鼠标产生的事件
     public void OnEndDrag(PointerEventData eventData)
     {
-        if (panelScrollRect.horizontal == false)
+        if (panelScrollRect.horizontal == false || ContentHorizontalMoveCor != null)
         {
             return;
         }

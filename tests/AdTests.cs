@@ -55,6 +55,7 @@ public class AdTests : GameTest
         Assert.Throws<ArgumentException>(() => admob.InitAd(enAdType.Banner, "app", "banner"));
         Assert.Contains("HandlerOnInterstitialAdFailedToLoad", Printed());
         Assert.False(admob.ShowInterstitialAd());
+        Assert.Contains("HandlerOnInterstitialAdFailedToLoad", Printed());
         var calls = new List<string>();
         Assert.False(admob.ShowRewardBasedVideoAd(() => calls.Add("reward"), () => calls.Add("noReward"), null));
         Assert.Contains("HandlerOnRewardBasedVideoAdFailedToLoad", Printed());

@@ -111,6 +111,8 @@ public class PlayTests : GameTest
         Assert.Empty(Board.pointTweenGeziIndexList);
         Run("click GameRestart", "click Tips", "wait 1");
         Assert.Equal(2, Board.lineImageList.Count);
+        Run("click Tips", "click GameRestart", "click Tips", "wait 1");
+        Assert.Equal(2, Board.lineImageList.Count);
     }
 
     [Fact]

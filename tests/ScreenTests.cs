@@ -67,10 +67,13 @@ public class ScreenTests : GameTest
         Run("click Right", "wait 0.6");
         Assert.Contains("PageText: 2/6", Screen());
         Assert.Contains("PageTitle: 6x6", Screen());
+        // Unity's ScrollRect moves the content by the normalized position times its width less the view.
+        float page = Gm.levelPanelRectTra.sizeDelta.x;
+        Assert.Equal(page, (level.panelScrollRect.content.sizeDelta.x - page) * level.panelScrollRect.horizontalNormalizedPosition, 1);
         Assert.True(level.leftPanelTurnButtonGo.activeSelf && level.rightPanelTurnButtonGo.activeSelf);
         Run("click Left", "wait 0.6");
         Assert.Contains("PageText: 1/6", Screen());
-        Run("swipe -600 0", "wait 0.6");
+        Run("swipe -600 0", "swipe -600 0", "wait 0.6");
         Assert.Contains("PageText: 2/6", Screen());
         Run("swipe 100 0", "wait 0.6");
         Assert.Contains("PageText: 2/6", Screen());
@@ -78,6 +81,7 @@ public class ScreenTests : GameTest
         Assert.Contains("PageText: 6/6", Screen());
         Assert.Contains("PageTitle: Random", Screen());
         Assert.False(level.rightPanelTurnButtonGo.activeSelf);
+        Assert.Equal(5 * page, (level.panelScrollRect.content.sizeDelta.x - page) * level.panelScrollRect.horizontalNormalizedPosition, 1);
         Run("click LevelReturn", "wait 0.6");
         Assert.DoesNotContain("LevelPanel", Panels());
         Assert.Contains("StartPanel", Panels());
