@@ -39,8 +39,12 @@ public class AdmobController
 
     private void LoadinterstitialAd()
     {
-        // A new InterstitialAd is built for every load, and handlers are attached before LoadAd so
-        // load events are not missed.
+        // A new InterstitialAd is built for every load once the old one is destroyed, and handlers
+        // are attached before LoadAd so load events are not missed.
+        if (interstitialAd != null)
+        {
+            interstitialAd.Destroy();
+        }
         interstitialAd = new InterstitialAd(adUnitIds[enAdType.Interstitial]);
         interstitialAd.OnAdFailedToLoad += HandlerOnInterstitialAdFailedToLoad;
         interstitialAd.OnAdOpening += HandlerOnInterstitialAdOpening;

@@ -395,7 +395,7 @@ public class CommonDefineLLK
             info = tenThousand + "万";
             if (other != 0)
             {
-                info += other.ToString();
+                info += other.ToString("0000");
             }
         }
         return info;

@@ -649,11 +649,10 @@ public class GamePanelLLK : MonoBehaviour
     public void OnTipsButtonClick()
     {
         GameManagerLLK.gameManagerInstace.soundController.PlayButtonAudio();
-        // The remaining-tips count drops on every click, even while an animation is running and no
-        // new hint starts.
-        CommonDefineLLK.LessTipsRemainder();
+        // The remaining-tips count drops only when a new hint starts.
         if (tipsAnimationCor == null)
         {
+            CommonDefineLLK.LessTipsRemainder();
             tipsAnimationCor = StartCoroutine(TipsAnimation());
         }
     }

@@ -239,7 +239,7 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
                 {
                     currentIndex = totalItemNum;
                 }
-                lastProportion = lastProportion + oneItemProportion * plusMinus;
+                lastProportion = oneItemProportion * (currentIndex - 1);
                 if (lastProportion >= upperLimit)
                 {
                     lastProportion = 1;
@@ -255,7 +255,7 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
                 {
                     currentIndex = 1;
                 }
-                lastProportion = lastProportion + oneItemProportion * plusMinus;
+                lastProportion = oneItemProportion * (currentIndex - 1);
                 if (lastProportion <= 0)
                 {
                     lastProportion = 0;
@@ -309,8 +309,8 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
     //左右翻页按钮的可用于显示
     private void TurnButtonShow()
     {
-        // Exact float comparisons work because lastProportion is clamped to exactly 0 or 1 at the
-        // ends, and sums that fall between the ends show both buttons.
+        // Exact float comparisons work because lastProportion is worked out from the page, so the
+        // first page gives exactly 0 and the last is clamped to 1.
         if (lastProportion == 0)
         {
             leftPanelTurnButtonGo.SetActive(false);

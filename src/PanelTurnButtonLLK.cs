@@ -21,6 +21,15 @@ public class PanelTurnButtonLLK : MonoBehaviour
 
     }
 
+    //物体销毁时停止闪烁
+    void OnDestroy()
+    {
+        if (tween != null)
+        {
+            tween.Kill();
+        }
+    }
+
     // Update is called once per frame
     void Update()
     {

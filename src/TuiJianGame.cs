@@ -49,6 +49,7 @@ public class TuiJianGame : MonoBehaviour
                 temp.appstoreUrl = gameData[2];
                 temp.androidUrl = gameData[3];
 
+                downWWW.Dispose();
                 downWWW = new WWW("http://promo.example:8080/TuiJian/" + iconUrl);
                 yield return downWWW;
                 if (downWWW.error == null)

@@ -54,6 +54,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No ad network" }); }
         public bool IsLoaded() { return false; }
         public void Show() { }
+        public void Destroy() { OnAdLoaded = OnAdOpening = OnAdClosed = null; OnAdFailedToLoad = null; }
     }
 
     public class RewardBasedVideoAd

@@ -134,7 +134,6 @@ namespace UnityEngine
         internal void Kill()
         {
             if (activeInHierarchy) Propagate(false);
-            foreach (var b in components.OfType<MonoBehaviour>()) Engine.Send(b, "OnDestroy");
             Transform p = transform.parentTransform;
             if (p is null) Engine.roots.Remove(this); else p.children.Remove(transform);
             MarkDestroyed();
@@ -142,6 +141,7 @@ namespace UnityEngine
 
         void MarkDestroyed()
         {
+            foreach (var b in components.OfType<MonoBehaviour>()) Engine.Send(b, "OnDestroy");
             destroyed = true;
             foreach (var c in components) c.Kill();
             foreach (var child in transform.children) child.gameObject.MarkDestroyed();

@@ -211,10 +211,10 @@ namespace UnityEngine
     /// <summary>
     /// A real HTTP GET, done when it is made; a yield on it waits a frame.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(5) };
-        readonly byte[] bytes = new byte[0];
+        byte[] bytes = new byte[0];
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public string error { get; }
 
@@ -232,6 +232,8 @@ namespace UnityEngine
                 error = e.GetBaseException().Message;
             }
         }
+
+        public void Dispose() { bytes = new byte[0]; }
 
         // Sized from the PNG header (width and height at bytes 16 and 20).
         public Texture2D texture
