@@ -31,7 +31,7 @@ public class GameManagerLLK : MonoBehaviour {
 
     void Awake()
     {
-        Screen.sleepTimeout = -1;//不休眠
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;//不休眠
         float screenAreaSize = 1920 * Screen.width / Screen.height - 20;
         areaSize = Mathf.Sqrt(screenAreaSize * screenAreaSize / 2);
         levelPanelRectTra.sizeDelta = new Vector2(1920 * Screen.width / Screen.height, 1920);

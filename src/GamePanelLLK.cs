@@ -585,9 +585,8 @@ public class GamePanelLLK : MonoBehaviour
     {
         //更改自身
         int playerPath = CommonDefineLLK.FindPlayerPath(playerPathList, geZiIndex)[0];
-        // Reads child 8 of the path's start cell as its dot image, so this depends on the start
-        // cell's child layout.
-        Image yuanDianImg = CommonDefineLLK.GetTransform(geZiList[playerPath], 8).GetComponent<Image>();
+        // The dot image is the start cell's child on the dot layer.
+        Image yuanDianImg = CommonDefineLLK.GetTransform(geZiList[playerPath], CommonDefineLLK.DianLyaer).GetComponent<Image>();
         int animalIndex = CommonDefineLLK.GetColorIndex(yuanDianImg);
         ChangeSprite(spriteIndex, yuanDianImg, animalIndex);
         //更改对应颜色的圆点
@@ -598,7 +597,7 @@ public class GamePanelLLK : MonoBehaviour
             if (int.Parse(yuanDianList[i].transform.parent.name) != playerPath
                 && yuanDianImg.color == yuanDianList[i].color)
             {
-                Image yuanDianImg1 = CommonDefineLLK.GetTransform(yuanDianList[i].transform.parent, 8).GetComponent<Image>();
+                Image yuanDianImg1 = CommonDefineLLK.GetTransform(yuanDianList[i].transform.parent, CommonDefineLLK.DianLyaer).GetComponent<Image>();
                 ChangeSprite(spriteIndex, yuanDianImg1, animalIndex);
             }
         }

@@ -316,7 +316,7 @@ public class StartPanelLLK : MonoBehaviour
     private void SChangeYuanDianSprite(List<int> pathList, int spriteIndex)
     {
         int changeGeZiIndex = pathList[0];
-        Image changeDianImg = CommonDefineLLK.GetTransform(sGeZiList[changeGeZiIndex], 8).GetComponent<Image>();
+        Image changeDianImg = CommonDefineLLK.GetTransform(sGeZiList[changeGeZiIndex], CommonDefineLLK.DianLyaer).GetComponent<Image>();
         int animalIndex = CommonDefineLLK.GetColorIndex(changeDianImg);
         SChangeSprite(spriteIndex, changeDianImg, animalIndex);
         for (int k = 0; k < sDianList.Count; k++)
@@ -326,7 +326,7 @@ public class StartPanelLLK : MonoBehaviour
             if ((int.Parse(sDianList[k].transform.parent.name) != changeGeZiIndex) &&
                 (changeDianImg.color == sDianList[k].color))
             {
-                Image tempImg = CommonDefineLLK.GetTransform(sDianList[k].transform.parent, 8).GetComponent<Image>();
+                Image tempImg = CommonDefineLLK.GetTransform(sDianList[k].transform.parent, CommonDefineLLK.DianLyaer).GetComponent<Image>();
                 SChangeSprite(spriteIndex, tempImg, animalIndex);
             }
         }
