@@ -144,7 +144,7 @@ public class GameManagerLLK : MonoBehaviour {
             promptText.transform.localPosition = Vector3.MoveTowards(promptText.transform.localPosition, targetPosition, moveSpeed * Time.deltaTime);
             yield return new WaitForEndOfFrame();
         }
-        promptText.transform.gameObject.SetActive(false);
+        promptText.gameObject.SetActive(false);
         promptCoroutine = null;
     }
 }

@@ -559,7 +559,7 @@ public class GamePanelLLK : MonoBehaviour
             // Only paths with two distinct ends whose end cell holds exactly one child (its dot,
             // no line yet) flash.
             if (index1 == index2 || geZiList[index2].childCount != 1) continue;
-            Transform tr = geZiList[index2].GetChild(0).transform;
+            Transform tr = geZiList[index2].GetChild(0);
             tr.localScale = Vector3.one * 0.2f;
             // SetAutoKill(false) with infinite yoyo loops keeps each tween alive until
             // SignPointTweenKill kills it.

@@ -50,7 +50,7 @@ public class MapSelectLLK : MonoBehaviour
         moFangImgRectTra.sizeDelta = new Vector2(panelWidth, panelHeight);
         goParentRectTra.sizeDelta = new Vector2(panelWidth, panelHeight);
 
-        moFangImgRectTra.transform.localPosition = Vector3.zero;
+        moFangImgRectTra.localPosition = Vector3.zero;
         goParentTra.localPosition = Vector3.zero;
 
         //panelMask UP
@@ -58,14 +58,14 @@ public class MapSelectLLK : MonoBehaviour
         float wU = panelWidth + 20;
         float yU = (1920 - hU) / 2;
         imgMaskUpRectTra.sizeDelta = new Vector2(wU, hU);
-        imgMaskUpRectTra.transform.localPosition = new Vector3(0, yU, 0);
+        imgMaskUpRectTra.localPosition = new Vector3(0, yU, 0);
 
         //panelMask Down
         float hD = (1920 - panelHeight) / 2 + top + 30;
         float wD = panelWidth + 20;
         float yD = (hD - 1920) / 2 - top - 25;
         imgMaskDownRectTra.sizeDelta = new Vector2(wD, hD);
-        imgMaskDownRectTra.transform.localPosition = new Vector3(0, yD, 0);
+        imgMaskDownRectTra.localPosition = new Vector3(0, yD, 0);
 
     }
 
@@ -92,7 +92,7 @@ public class MapSelectLLK : MonoBehaviour
         {
             for (int i = 0; i < bCount; i++)
             {
-                GameObject levelSlectButton = Instantiate(levelSlectButtonPre, goParentTra) as GameObject;
+                GameObject levelSlectButton = Instantiate(levelSlectButtonPre, goParentTra);
                 levelSlectButton.name = (i+1).ToString();
                 levelSlectButton.transform.position = Vector3.zero;
                 levelSlectButton.transform.Find("Num").GetComponent<Text>().text = levelSlectButton.name;
@@ -104,7 +104,7 @@ public class MapSelectLLK : MonoBehaviour
             {
                 for (int i = 0; i < 25 - bCount; i++)
                 {
-                    GameObject blankButton = Instantiate(blankButtonPre, goParentTra) as GameObject;
+                    GameObject blankButton = Instantiate(blankButtonPre, goParentTra);
                     // Blank names join strings, e.g. bCount 18 and i 0 give "191", so they never
                     // equal a level number 1 to 25.
                     blankButton.name = (bCount + 1).ToString() + (i + 1).ToString();

@@ -96,7 +96,7 @@ public class StartPanelLLK : MonoBehaviour
     //初始化格子
     public void CreatSAreaImage()
     {
-        geZiSize = sAreaSize / (float)5;
+        geZiSize = sAreaSize / 5;
         float half_geZiSize = geZiSize / 2;
         float holderSize = sAreaSize;
         // Cells are centred in the holder: the first cell centre sits half a cell in from the left
@@ -242,7 +242,7 @@ public class StartPanelLLK : MonoBehaviour
                 if (j == 0)
                 {
                     yield return new WaitForSeconds(0.5f);
-                    sPlayerTra.localPosition = sGeZiList[path[j]].transform.localPosition;
+                    sPlayerTra.localPosition = sGeZiList[path[j]].localPosition;
                     yield return new WaitForSeconds(0.5f);
                     if (path.Count == 2)
                     {
@@ -259,7 +259,7 @@ public class StartPanelLLK : MonoBehaviour
                         SChangeYuanDianSprite(path, 1);
                     }
                 }
-                sPlayerTra.DOLocalMove(sGeZiList[path[j + 1]].transform.localPosition, 0.2f).SetEase(Ease.Linear);
+                sPlayerTra.DOLocalMove(sGeZiList[path[j + 1]].localPosition, 0.2f).SetEase(Ease.Linear);
                 // The wait matches the 0.2 s move, so the line is drawn after the marker arrives.
                 yield return new WaitForSeconds(0.2f);
                 LineInlit(path[j], path[j + 1]);
@@ -279,7 +279,7 @@ public class StartPanelLLK : MonoBehaviour
         int index = CommonDefineLLK.FindPlayerPath(sPlayerPathList, int.Parse(sGeZiList[j].gameObject.name))[0];
         for (int m = 0; m < sGeZiList.Count; m++)
         {
-            if ((int.Parse(sGeZiList[m].gameObject.name) == index))
+            if (int.Parse(sGeZiList[m].gameObject.name) == index)
             {
                 tempColor = sGeZiList[m].GetChild(0).GetComponent<Image>().color;
             }
@@ -301,7 +301,7 @@ public class StartPanelLLK : MonoBehaviour
             int.Parse(sGeZiList[j].gameObject.name))[0];
         for (int m = 0; m < sGeZiList.Count; m++)
         {
-            if ((int.Parse(sGeZiList[m].gameObject.name) == index))
+            if (int.Parse(sGeZiList[m].gameObject.name) == index)
             {
                 tempColor = sGeZiList[m].GetChild(0).GetComponent<Image>().color;
             }

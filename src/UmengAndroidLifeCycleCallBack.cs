@@ -4,7 +4,7 @@ public class UmengAndroidLifeCycleCallBack : MonoBehaviour {
 
     void Awake()
     {
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 
     void OnApplicationPause(bool isPause)
