@@ -162,13 +162,11 @@ public class CommonDefineLLK
     /// <returns></returns>
     public static Transform GetTransform(Transform check, int layer)
     {
-        Transform childTransform;
         for (int i = 0; i < check.childCount; i++)
         {
             if (check.GetChild(i).gameObject.layer == layer)
             {
-                childTransform = check.GetChild(i);
-                return childTransform;
+                return check.GetChild(i);
             }
         }
         return null;
@@ -181,7 +179,6 @@ public class CommonDefineLLK
     /// <returns></returns>
     public static List<int> FindPlayerPath(List<List<int>> pathList, int geZiIndex)
     {
-        List<int> targetPath = null;
         for (int i = 0; i < pathList.Count; i++)
         {
             for (int j = 0; j < pathList[i].Count; j++)
@@ -192,7 +189,7 @@ public class CommonDefineLLK
                 }
             }
         }
-        return targetPath;
+        return null;
     }
 
     /// <summary>
@@ -202,7 +199,6 @@ public class CommonDefineLLK
     /// <returns></returns>
     public static int FindPlayerPathIndex(int geZiIndex)
     {
-        int targetPathIndex = int.MinValue;
         for (int i = 0; i < GameManagerLLK.gameManagerInstace.gamePanel.playerPathList.Count; i++)
         {
             for (int j = 0; j < GameManagerLLK.gameManagerInstace.gamePanel.playerPathList[i].Count; j++)
@@ -213,7 +209,7 @@ public class CommonDefineLLK
                 }
             }
         }
-        return targetPathIndex;
+        return int.MinValue;
     }
 
     /// <summary>
@@ -348,13 +344,13 @@ public class CommonDefineLLK
     {
         string strTemp = XOR(strSource, key);
         byte[] arrSource = System.Text.Encoding.Default.GetBytes(strTemp);
-        string Result = string.Empty;
+        string result = string.Empty;
         //转换为字符串传到服务器
         foreach (byte c in arrSource)
         {
-            Result += string.Format("{0:D3}", c);
+            result += string.Format("{0:D3}", c);
         }  //byte只有3位数，故用D3来补0
-        return Result;
+        return result;
     }
     /// <summary> 解密数据 </summary>
     public static string DeCrypt(string strDest, string key)
@@ -376,8 +372,7 @@ public class CommonDefineLLK
         var sourceBytes = System.Text.Encoding.UTF8.GetBytes(text);
         var md5 = new MD5CryptoServiceProvider();
         var bytes = md5.ComputeHash(sourceBytes);
-        var encode = BitConverter.ToString(bytes).Replace("-", "");
-        return encode;
+        return BitConverter.ToString(bytes).Replace("-", "");
     }
 
     /// <summary>

@@ -155,7 +155,7 @@ public class GamePanelLLK : MonoBehaviour
         player.transform.position = geZiList[currentPointIndex].position;
         player.GetComponent<RectTransform>().sizeDelta = new Vector2(imageSize * 0.5f, imageSize * 0.5f);
         Color color = geZiList[currentPointIndex].GetChild(0).GetComponent<Image>().color;
-        player.GetComponent<Image>().color = new Color(color.r, color.g, color.b, color.a);
+        player.GetComponent<Image>().color = color;
         isTouching = false;
         // int.MinValue marks "no current cell"; any index use before it is set again throws.
         currentPointIndex = int.MinValue;

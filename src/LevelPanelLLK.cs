@@ -204,11 +204,10 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
         {
             return;
         }
-        float changeValue = 0;
         endMousePosition = Input.mousePosition;
         // Movement is doubled, so a half-screen swipe threshold needs only a quarter-screen finger
         // move.
-        changeValue = (beginMousePosition.x - endMousePosition.x) * 2;
+        float changeValue = (beginMousePosition.x - endMousePosition.x) * 2;
         ContentHorizontalMoveCor = StartCoroutine(ContentHorizontalMoveAni(changeValue));
     }
     //content的横向滚动距离逐渐增加

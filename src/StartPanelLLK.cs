@@ -98,17 +98,16 @@ public class StartPanelLLK : MonoBehaviour
     {
         geZiSize = sAreaSize / 5;
         float half_geZiSize = geZiSize / 2;
-        float holderSize = sAreaSize;
         // Cells are centred in the holder: the first cell centre sits half a cell in from the left
         // and top edges.
-        float half_SIZE = half_geZiSize - holderSize / 2;
-        float half_SIZE_neg = holderSize / 2 - half_geZiSize;
+        float startPosX = half_geZiSize - sAreaSize / 2;
+        float startPosY = sAreaSize / 2 - half_geZiSize;
         for (int i = 0; i < 5; i++)
         {
             for (int j = 0; j < 5; j++)
             {
                 GameObject geZiImage = Instantiate(preImage, sAreaImageHolder);
-                geZiImage.transform.localPosition = new Vector3(half_SIZE + j * geZiSize, half_SIZE_neg - i * geZiSize, 0);
+                geZiImage.transform.localPosition = new Vector3(startPosX + j * geZiSize, startPosY - i * geZiSize, 0);
                 geZiImage.GetComponent<RectTransform>().sizeDelta = new Vector2(geZiSize - 2, geZiSize - 2);
                 sGeZiList.Add(geZiImage.transform);
                 // Cell names hold their index row * 5 + column, which later code parses back into
