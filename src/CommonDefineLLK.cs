@@ -151,9 +151,9 @@ public class CommonDefineLLK
     /// <returns></returns>
     public static Vector2 GetZuoBiao(int geZiIndex)
     {
-        int left = geZiIndex / mapCount;
-        int right = geZiIndex % mapCount;
-        return new Vector2(left, right);
+        int row = geZiIndex / mapCount;
+        int column = geZiIndex % mapCount;
+        return new Vector2(row, column);
     }
 
     /// <summary>
@@ -235,7 +235,7 @@ public class CommonDefineLLK
     /// </summary>
     /// <param name="count"></param>
     /// <returns></returns>
-    public static int GetLevelText(int count)
+    public static int GetLevelNumber(int count)
     {
         int levelNumber = 0;
         for (int i = 1; i < int.MaxValue; i++)

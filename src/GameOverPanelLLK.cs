@@ -45,7 +45,7 @@ public class GameOverPanelLLK : MonoBehaviour
         gameObject.SetActive(false);
 
         CommonDefineLLK.mapCount = UnityEngine.Random.Range(5, 10);
-        CommonDefineLLK.levelCount = UnityEngine.Random.Range(1, CommonDefineLLK.GetLevelText(CommonDefineLLK.mapCount) + 1);
+        CommonDefineLLK.levelCount = UnityEngine.Random.Range(1, CommonDefineLLK.GetLevelNumber(CommonDefineLLK.mapCount) + 1);
 
         GameManagerLLK.gameManagerInstace.gamePanel.gameObject.SetActive(true);
         GameManagerLLK.gameManagerInstace.DoGameStart();
@@ -75,7 +75,7 @@ public class GameOverPanelLLK : MonoBehaviour
 
     public void nextLevelButtonShow()
     {
-        if (CommonDefineLLK.levelCount == CommonDefineLLK.GetLevelText(CommonDefineLLK.mapCount))
+        if (CommonDefineLLK.levelCount == CommonDefineLLK.GetLevelNumber(CommonDefineLLK.mapCount))
         {
             nextLevelButton.SetActive(false);
         }

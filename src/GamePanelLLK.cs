@@ -185,7 +185,7 @@ public class GamePanelLLK : MonoBehaviour
         {
             if (path == null)
             {
-                path = CommonDefineLLK.FindPlayerPath(playerPathList, int.Parse(yuanDianList[YuanDianTouchedCount()].transform.parent.name));
+                path = CommonDefineLLK.FindPlayerPath(playerPathList, int.Parse(yuanDianList[OtherYuanDianIndex()].transform.parent.name));
             }
             if (path != null)
             {
@@ -231,7 +231,7 @@ public class GamePanelLLK : MonoBehaviour
         else if (dian != null)
         {
             //只能连到同色的另一个圆点
-            if (dian != yuanDianList[YuanDianTouchedCount()].transform)
+            if (dian != yuanDianList[OtherYuanDianIndex()].transform)
             {
                 return;
             }
@@ -300,8 +300,8 @@ public class GamePanelLLK : MonoBehaviour
         PlayerShowOn(touchTr);
     }
 
-    //玩家是否点击到了另一个圆点
-    public int YuanDianTouchedCount()
+    //所选圆点同色的另一个圆点的索引
+    public int OtherYuanDianIndex()
     {
         for (int i = 0; i < yuanDianList.Count; i++)
         {
@@ -584,9 +584,9 @@ public class GamePanelLLK : MonoBehaviour
     public void ChangeYuanDianSprite(int geZiIndex, int spriteIndex)
     {
         //更改自身
-        int playerPath = CommonDefineLLK.FindPlayerPath(playerPathList, geZiIndex)[0];
+        int startGeZiIndex = CommonDefineLLK.FindPlayerPath(playerPathList, geZiIndex)[0];
         // The dot image is the start cell's child on the dot layer.
-        Image yuanDianImg = CommonDefineLLK.GetTransform(geZiList[playerPath], CommonDefineLLK.DianLyaer).GetComponent<Image>();
+        Image yuanDianImg = CommonDefineLLK.GetTransform(geZiList[startGeZiIndex], CommonDefineLLK.DianLyaer).GetComponent<Image>();
         int animalIndex = CommonDefineLLK.GetColorIndex(yuanDianImg);
         ChangeSprite(spriteIndex, yuanDianImg, animalIndex);
         //更改对应颜色的圆点
@@ -594,7 +594,7 @@ public class GamePanelLLK : MonoBehaviour
         {
             // Cell names parse to their flat index, so this skips the dot already changed and
             // updates its same-coloured partner.
-            if (int.Parse(yuanDianList[i].transform.parent.name) != playerPath
+            if (int.Parse(yuanDianList[i].transform.parent.name) != startGeZiIndex
                 && yuanDianImg.color == yuanDianList[i].color)
             {
                 Image yuanDianImg1 = CommonDefineLLK.GetTransform(yuanDianList[i].transform.parent, CommonDefineLLK.DianLyaer).GetComponent<Image>();

@@ -48,11 +48,11 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
         float buttonPanelWidth = (1920 * Screen.width / Screen.height - 20) * 1814f / 2052f;
         float buttonWidth = buttonPanelWidth * 189 / 1810;
         buttonHeight = (buttonPanelWidth - buttonWidth) / 5;
-        float circleMiddleBottom = (1920 - buttonPanelWidth) / 2;
+        float bottomMargin = (1920 - buttonPanelWidth) / 2;
         // Content height covers the bottom margin, one button, ten rows of buttonHeight and the
         // top margin.
-        float circleMiddleTop = (1920 - buttonPanelWidth) / 2 + buttonWidth + 10 * buttonHeight + circleMiddleBottom;
-        panelScrollRect.content.sizeDelta = new Vector2(contentLength, circleMiddleTop);
+        float contentHeight = (1920 - buttonPanelWidth) / 2 + buttonWidth + 10 * buttonHeight + bottomMargin;
+        panelScrollRect.content.sizeDelta = new Vector2(contentLength, contentHeight);
         panelGridLayoutGroup.cellSize = new Vector2(screenWidth, 1500);
         //设置分片系数
         upperLimit = 1;
@@ -107,7 +107,7 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
         // Range with int arguments excludes the max, so maps are 5 to 9 and levels 1 to the map's
         // last level.
         CommonDefineLLK.mapCount = UnityEngine.Random.Range(5, 10);
-        CommonDefineLLK.levelCount = UnityEngine.Random.Range(1, CommonDefineLLK.GetLevelText(CommonDefineLLK.mapCount) + 1);
+        CommonDefineLLK.levelCount = UnityEngine.Random.Range(1, CommonDefineLLK.GetLevelNumber(CommonDefineLLK.mapCount) + 1);
         CommonDefineLLK.isCorGoing = true;
         GameManagerLLK.gameManagerInstace.gamePanel.gameObject.SetActive(true);
         GameManagerLLK.gameManagerInstace.DoGameStart();

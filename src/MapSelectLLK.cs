@@ -84,7 +84,7 @@ public class MapSelectLLK : MonoBehaviour
     {
         // bCount is the number of real level buttons for this map; it is kept so PassLevelTextShow
         // counts over the same range.
-        bCount = CommonDefineLLK.GetLevelText(count);
+        bCount = CommonDefineLLK.GetLevelNumber(count);
         Debug.Log("bCount=" + bCount + ",isLevelButtonCreat=" + isLevelButtonCreat);
         // Buttons are built only on the first call; later calls with a different map reuse the
         // existing buttons and their Passed marks.

@@ -45,18 +45,18 @@ public class StartPanelLLK : MonoBehaviour
         sAreaSize = ((1920 * Screen.width / Screen.height) - 20) / 3;
         // Area holders and guide panel are lifted by two thirds of the area size; this adds to the
         // current position, so it must run once.
-        float panelTra_X = sAreaSize * 2f / 3f;
-        sAreaImageHolder.localPosition += new Vector3(0, panelTra_X, 0);
-        SAreaLineHolder.localPosition += new Vector3(0, panelTra_X, 0);
-        guidePanelRectTra.localPosition += new Vector3(0, panelTra_X, 0);
+        float areaYiDongJuLi = sAreaSize * 2f / 3f;
+        sAreaImageHolder.localPosition += new Vector3(0, areaYiDongJuLi, 0);
+        SAreaLineHolder.localPosition += new Vector3(0, areaYiDongJuLi, 0);
+        guidePanelRectTra.localPosition += new Vector3(0, areaYiDongJuLi, 0);
 
-        // W is the diagonal of the square area, which fits the board when it is shown turned 45
-        // degrees.
-        float W = Mathf.Sqrt(sAreaSize * sAreaSize * 2);
-        // H keeps the background image's 2013 by 1270 ratio.
-        float H = W * 1270 / 2013;
-        sMoFangImgrectTra.sizeDelta = new Vector2(W, H);
-        sMoFangImgrectTra.localPosition = new Vector3(0, panelTra_X - H / 2f - 5f, 0);
+        // moFangWidth is the diagonal of the square area, which fits the board when it is shown
+        // turned 45 degrees.
+        float moFangWidth = Mathf.Sqrt(sAreaSize * sAreaSize * 2);
+        // moFangHeight keeps the background image's 2013 by 1270 ratio.
+        float moFangHeight = moFangWidth * 1270 / 2013;
+        sMoFangImgrectTra.sizeDelta = new Vector2(moFangWidth, moFangHeight);
+        sMoFangImgrectTra.localPosition = new Vector3(0, areaYiDongJuLi - moFangHeight / 2f - 5f, 0);
 
         ReadSPanelItemList();
     }
