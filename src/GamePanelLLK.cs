@@ -455,8 +455,8 @@ public class GamePanelLLK : MonoBehaviour
         lineGo.transform.SetAsFirstSibling();
         lineImageList.Add(lineGo.GetComponent<Image>());
         Color col = Color.white;
-        // FindPlayerPath is taken to return the path through cell j with its first cell at [0];
-        // that start cell's "Dian" child gives the line colour.
+        // FindPlayerPath returns the path through cell j; the "Dian" child of its first cell gives
+        // the line colour.
         int pos = CommonDefineLLK.FindPlayerPath(playerPathList, int.Parse(geZiList[j].gameObject.name))[0];
         for (int k = 0; k < geZiList.Count; k++)
         {

@@ -56,7 +56,7 @@ public class LevelPanelLLK : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
         panelGridLayoutGroup.cellSize = new Vector2(screenWidth, 1500);
         //设置分片系数
         upperLimit = 1;
-        // lowerLimit is assigned but never read in the code shown.
+        // lowerLimit is assigned but never read.
         lowerLimit = screenWidth / contentLength;
         currentIndex = 1;
         //单页滑动值为一页的长度除以可滑动的长度（content长度减去一页）
